@@ -52,6 +52,8 @@ namespace TestApp2
                             mapData[b.position] = 1;
                             break;
                         case MouseButton.Right:
+                            if (mapData[b.position] == 2)
+                                return;
                             Belretra.CsharpCommonLiblay.DrawingAlgorithms.Fill<byte>(mapData, b.position, wirtePosition => mapData[wirtePosition] = 2);
                             break;
                         default:

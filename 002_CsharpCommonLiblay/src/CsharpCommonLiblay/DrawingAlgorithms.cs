@@ -23,7 +23,7 @@ namespace Belretra.CsharpCommonLiblay
 					callback(current);
 
 				++current.X;
-				result = result - distance.Y;
+				result = result - Math.Abs( distance.Y );
 
 				if (result < 0)
 				{
@@ -58,6 +58,10 @@ namespace Belretra.CsharpCommonLiblay
 			stack.Push( start.X );
 			stack.Push( start.Y );
 			stack.Push( (int)pattern );
+			stack.Push( start.X );
+			stack.Push( start.X );
+			stack.Push( start.Y );
+			stack.Push( (int)pattern + 4 ); //下へ進むパターン(E,F,H)でも積む
 
 			while ( stack.Count > 0 )
 			{

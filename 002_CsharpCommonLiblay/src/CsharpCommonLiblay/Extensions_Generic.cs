@@ -21,7 +21,7 @@ namespace Belretra.CsharpCommonLiblay
 			{
 				list.Add(add[n]);
 			}
-			return null;
+			return list;
 		}
 
 		public static T[] To1DArray<T>(this T[,] array)

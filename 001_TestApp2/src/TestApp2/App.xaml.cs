@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace TestApp2
+{
+    public partial class App : Application
+    {
+    }
+}
