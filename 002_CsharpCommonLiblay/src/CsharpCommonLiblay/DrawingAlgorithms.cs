@@ -13,22 +13,23 @@ namespace Belretra.CsharpCommonLiblay
 			
 
 			Point current = begin;
-			Point distance = new Point(end.X - begin.X, end.Y - begin.Y);
-			
-			int result = distance.X / 2;
+			Point distance = new Point(Math.Abs( end.X - begin.X ), Math.Abs( end.Y - begin.Y ));
+			bool steep = distance.Y > distance.X;
+			int result = Math.Max( distance.X, distance.Y ) / 2;
 			int dir = ((end.Y < begin.Y) ? -1 : 1 ); //上下に動くために使用する
-			while (current.X < end.X)
+			int dirX = ((end.X < begin.X) ? -1 : 1 );
+			while (current != end)
 			{
 				if (current != begin) 
 					callback(current);
 
-				++current.X;
-				result = result - Math.Abs( distance.Y );
+				if (steep) current.Y += dir; else current.X += dirX;
+				result = result - Math.Min( distance.X, distance.Y );
 
 				if (result < 0)
 				{
-					current.Y += dir;
-					result = result + distance.X;
+					if (steep) current.X += dirX; else current.Y += dir;
+					result = result + Math.Max( distance.X, distance.Y );
 				}
 			}
 		}

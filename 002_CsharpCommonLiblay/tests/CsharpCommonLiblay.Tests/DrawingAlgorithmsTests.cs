@@ -28,6 +28,8 @@ namespace Belretra.CsharpCommonLiblay.Tests
 		{
 			Assert.Equal(new[] { new Point(1, 0), new Point(2, 1), new Point(3, 1), new Point(4, 2) }, LinePoints(new Point(0, 0), new Point(5, 2)));
 			Assert.Equal(new[] { new Point(1, 4), new Point(2, 3), new Point(3, 2), new Point(4, 1) }, LinePoints(new Point(0, 5), new Point(5, 0)));
+			Assert.Equal(new[] { new Point(0, 1), new Point(1, 2), new Point(1, 3), new Point(2, 4) }, LinePoints(new Point(0, 0), new Point(2, 5)));
+			Assert.Equal(new[] { new Point(4, 0), new Point(3, 1), new Point(2, 1), new Point(1, 2) }, LinePoints(new Point(5, 0), new Point(0, 2)));
 			Assert.Throws<ArgumentNullException>(() => DrawingAlgorithms.Line(new Point(0, 0), new Point(5, 2), null));
 		}
 
