@@ -15,7 +15,7 @@ namespace Belretra.CsharpCommonLiblay
 			Point current = begin;
 			Point distance = new Point(Math.Abs( end.X - begin.X ), Math.Abs( end.Y - begin.Y ));
 			bool steep = distance.Y > distance.X;
-			int result = Math.Max( distance.X, distance.Y ) / 2;
+			int error = Math.Max( distance.X, distance.Y ) / 2;
 			int dir = ((end.Y < begin.Y) ? -1 : 1 ); //上下に動くために使用する
 			int dirX = ((end.X < begin.X) ? -1 : 1 );
 			while (current != end)
@@ -24,12 +24,12 @@ namespace Belretra.CsharpCommonLiblay
 					callback(current);
 
 				if (steep) current.Y += dir; else current.X += dirX;
-				result = result - Math.Min( distance.X, distance.Y );
+				error = error - Math.Min( distance.X, distance.Y );
 
-				if (result < 0)
+				if (error < 0)
 				{
 					if (steep) current.X += dirX; else current.Y += dir;
-					result = result + Math.Max( distance.X, distance.Y );
+					error = error + Math.Max( distance.X, distance.Y );
 				}
 			}
 		}
@@ -46,7 +46,7 @@ namespace Belretra.CsharpCommonLiblay
 
 
 			TypePattern	pattern = TypePattern.A;
-			var targetElement = map[ new Point( start.X, start.Y ) ];
+			var targetElement = map[ start ];
 			Stack<int> stack = new Stack<int>();
 			
 			if ( start.X == 0 )
@@ -165,7 +165,7 @@ namespace Belretra.CsharpCommonLiblay
 			where TElement : IEquatable<TElement>   
 		{
 			int left = 0;
-			bool result = false;
+			bool leftOpen = false;
 			bool secondLineResult = false;
 			bool resultBuf = false;
 			
@@ -180,7 +180,7 @@ namespace Belretra.CsharpCommonLiblay
 
 			//もし結果が真だった場合は左端チェック
 			if ( secondLineResult )
-				result = (( xl != 0 ) && ( element.Equals( map[ new Point( xl - 1, y ) ] ) ));
+				leftOpen = (( xl != 0 ) && ( element.Equals( map[ new Point( xl - 1, y ) ] ) ));
 
 			left = xl;
 
@@ -198,14 +198,14 @@ namespace Belretra.CsharpCommonLiblay
 						stack.Push( n - 1 );
 						stack.Push( y );
 
-						if ( result == true )
+						if ( leftOpen == true )
 						{
 							if ( dir == -1 )
 								stack.Push( (int)TypePattern.D );
 							else
 								stack.Push( (int)TypePattern.H );
 
-							result = false;
+							leftOpen = false;
 						}
 						else if ( dir == -1 )
 							stack.Push( (int)TypePattern.C );
@@ -223,7 +223,7 @@ namespace Belretra.CsharpCommonLiblay
 			if ( xr == map.Width - 1 )
 			{
 				if ( secondLineResult )
-					Push_DHCG( stack, xr, y, dir, left, result );
+					Push_DHCG( stack, xr, y, dir, left, leftOpen );
 			}
 			else
 			{
@@ -238,7 +238,7 @@ namespace Belretra.CsharpCommonLiblay
 						stack.Push( xr );
 						stack.Push( y );
 
-						if ( result )
+						if ( leftOpen )
 						{
 							if ( dir == -1 )
 								stack.Push( (int)TypePattern.A );
@@ -255,7 +255,7 @@ namespace Belretra.CsharpCommonLiblay
 				}
 
 				if ( ( resultBuf == true ) && ( secondLineResult == false ) )
-					Push_DHCG( stack, xr, y, dir, left, result );
+					Push_DHCG( stack, xr, y, dir, left, leftOpen );
 			}
 		}
 
