@@ -12,7 +12,7 @@ namespace Belretra.CsharpCommonLiblay
 		public int Y { get; set; }
 
 		public static bool operator ==( Point a, Point b ) => a.X == b.X && a.Y == b.Y;
-		public static bool operator !=( Point a, Point b ) => ( a.X != b.X || ! ( a.Y == b.Y ) );
+		public static bool operator !=( Point a, Point b ) => a.X != b.X || a.Y != b.Y;
 		public override string ToString() {
 			return string.Format("X:{{{0}}},Y:{{{1}}}",this.X,this.Y);
 		}
