@@ -15,8 +15,7 @@ namespace Belretra.CsharpCommonLiblay
 		#region Stringオブジェクト拡張
 		public static string RegexReplace( this string input , string pattern , string replacement, System.Text.RegularExpressions.RegexOptions options = System.Text.RegularExpressions.RegexOptions.None)
 		{
-			input = System.Text.RegularExpressions.Regex.Replace(input, pattern, replacement, options );
-			return input;
+			return System.Text.RegularExpressions.Regex.Replace(input, pattern, replacement, options );
 		}
 		#endregion
     
